@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class cameraControl : MonoBehaviour {
+	public static bool SliderPulled;
+}
