@@ -90,6 +90,8 @@ public class CarSelectionHandler : MonoBehaviour
     void Start()
     {
         _instance = this;
+        // The page shows car 1 at first, so the index starts there too.
+        carIndex = 0;
         // Resets time scale in case an earlier scene left the game paused.
         Time.timeScale = 1;
 
@@ -348,13 +350,15 @@ public class CarSelectionHandler : MonoBehaviour
     }
     #region CARS UNLOCK METHODS
     /// <summary>
-    /// Marks cars 0 and 1 as owned by overwriting the whole saved string. Any other cars bought
-    /// before this are cleared.
+    /// Marks car index 1 as owned in the saved string, keeping every car bought before, and
+    /// refreshes the cache as BuyVehicle does.
     /// </summary>
     public void ShareToUnlockSuccessEvent()
     {
-        
-        PlayerPrefs.SetString(GameEnums.vehicleBought, "1100000000");
+        char[] s = PlayerPrefs.GetString(GameEnums.vehicleBought).ToCharArray();
+        s[1] = '1';
+        PlayerPrefs.SetString(GameEnums.vehicleBought, new string(s));
+        vehicleBoughtString = PlayerPrefs.GetString(GameEnums.vehicleBought);
         PlayerPrefs.SetInt(GameEnums.ShareToUnlock, 1);
         ShareToUnlockBtn.SetActive(false);
         selectBtn.SetActive(true);
@@ -495,6 +499,7 @@ public class CarSelectionHandler : MonoBehaviour
             {
                 selectBtn.SetActive(false);
                 buyBtn.SetActive(true);
+                ShareToUnlockBtn.SetActive(true);
             }
         }
         else

@@ -39,6 +39,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 		CarSelectionPage.SetActive (true);
 		levelsContent.SetActive (false);
 		LevelLockCheck ();
+		SetLevelPositions ();
 		TotalCoinsText.GetComponent<Text> ().text = PlayerPrefs.GetInt (GameEnums.TotalCoins).ToString ();
 		if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) == 10) {
 			UnlockAllLevelsBtn.SetActive (false);

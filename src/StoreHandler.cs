@@ -71,12 +71,18 @@ public class StoreHandler : MonoBehaviour {
 		}
 		if (BtnName == "UnlockLevelsBtn") {
 			Debug.Log ("Unlock all levels btn clicked");
+			if (AdManager.instance)
+				AdManager.instance.BuyItem (2, true, (bool result) => { if (result) UnlockAllLevelsSuccessEvent (); });
 		}
 		if (BtnName == "UnlockCarsBtn") {
 			Debug.Log ("Unlock all cars btn clicked");
+			if (AdManager.instance)
+				AdManager.instance.BuyItem (1, true, (bool result) => { if (result) UnlockAllCarsSuccessEvent (); });
 		}
 		if (BtnName == "UnlockAllBtn") {
 			Debug.Log ("Unlock all btn clicked");
+			if (AdManager.instance)
+				AdManager.instance.BuyItem (3, true, (bool result) => { if (result) UnlockAllSuccessEvent (); });
 		}
 		if (BtnName == "GetCoinsBtn") {
 		}
