@@ -205,6 +205,7 @@ public class GameManager : MonoBehaviour
     {
         // Unlike levels, carIndex is already 0-based and indexes playerCars directly.
         GameObject NewCar = Instantiate(playerCars[CarSelectionHandler.carIndex].gameObject, CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation) as GameObject;
+        NewCar.gameObject.name = "PlayerCar";
         ApplyTextureForPlayerCar();
     }
 
@@ -458,6 +459,13 @@ public class GameManager : MonoBehaviour
 
         if (BtnName == "GetDoubleCoinsBtn")
         {
+            if (AdManager.instance) {
+                AdManager.instance.ShowRewardVideoWithCallback (delegate(bool result) {
+                    if (result) {
+                        GetDoubleCoins();
+                    }
+                });
+            }
         }
 
         if (BtnName == "ShareBtn")
@@ -553,9 +561,9 @@ public class GameManager : MonoBehaviour
         string niceTime = minutes.ToString("00") + ":" + seconds.ToString("00");
         TimerText.GetComponent<Text>().text = niceTime.ToString();
 
-        // StartTimer is never cleared here, so this block runs every frame while time is at or
-        // below zero and keeps reopening the page and resetting its 5 s countdown.
-        if (LevelTime[LevelSelectionHandler.LevelToLoad - 1] <= 0)
+        // Runs once when the time runs out: timerEnd stays set until a watched video gives more
+        // time, and a completed level no longer runs out.
+        if (LevelTime[LevelSelectionHandler.LevelToLoad - 1] <= 0 && !timerEnd && !LevelCompletePopup.activeSelf)
         {
             timerEnd = true;
             if (AdManager.instance)
