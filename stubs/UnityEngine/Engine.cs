@@ -80,10 +80,10 @@ namespace UnityEngine
         /// another Start made.</summary>
         static void StartAll()
         {
-            for (var due = Behaviours().Where(b => !b.started && b.awoken && b.Live).ToList(); due.Count > 0;
-                 due = Behaviours().Where(b => !b.started && b.awoken && b.Live).ToList())
+            List<MonoBehaviour> due;
+            while ((due = Behaviours().Where(b => !b.started && b.awoken && b.Live).ToList()).Count > 0)
                 foreach (var b in due)
-                    if (b.Live && !b.started)
+                    if (b.Live)
                     {
                         b.started = true;
                         Send(b, "Start");
