@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -52,7 +51,7 @@ public abstract class GameTest
         Do("tap PlayBtn", "wait 0.04");
     }
 
-    /// <summary>Plays level n with the car shown, past the start cameras and the tutorial.</summary>
+    /// <summary>Starts level n with the car shown; the tutorial counts as seen unless told not to.</summary>
     protected void ToLevel(int n, bool tutorialSeen = true)
     {
         if (tutorialSeen) PlayerPrefs.SetInt(GameEnums.Tutorial, 1);
