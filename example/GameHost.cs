@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -156,8 +155,10 @@ public class GameHost
             var locks = new GameObject[5];
             for (int k = 0; k < 5; k++)
             {
-                var paint = Btn(group, "Car" + n + "Paint" + (k + 1), Call(car, c == 0 ? "ApplyCarTexture" : "ApplyCarTexture" + n, k));
-                covers[paint] = locks[k] = Btn(group, "Car" + n + "Lock" + (k + 1), Call(car, "UnlockTexture" + n, k));
+                int index = k;
+                string apply = c == 0 ? "ApplyCarTexture" : "ApplyCarTexture" + n;
+                var paint = Btn(group, "Car" + n + "Paint" + (k + 1), () => car.gameObject.SendMessage(apply, index));
+                covers[paint] = locks[k] = Btn(group, "Car" + n + "Lock" + (k + 1), () => car.gameObject.SendMessage("UnlockTexture" + n, index));
             }
             typeof(CarSelectionHandler).GetField("Car" + n + "TexturesLock").SetValue(car, locks);
             typeof(CarSelectionHandler).GetField("Car" + n + "Textures").SetValue(car, Paints[c]);
@@ -347,10 +348,5 @@ public class GameHost
     GameObject Btn(GameObject parent, string name, Action<string> handler, bool active = true)
     {
         return Btn(parent, name, () => handler(name), active);
-    }
-
-    static Action Call(object target, string method, params object[] args)
-    {
-        return () => target.GetType().GetMethod(method).Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
 }
