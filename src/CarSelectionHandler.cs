@@ -228,6 +228,7 @@ public class CarSelectionHandler : MonoBehaviour
         if (BtnName == "UnlockAllCarsBtn")
         {
             Debug.LogError("Unlock all cars btn is clicked");
+            UnlockAllCarsPopup.SetActive(true);
         }
         if (BtnName == "SelectBtn")
         {
@@ -342,6 +343,10 @@ public class CarSelectionHandler : MonoBehaviour
         }
         if (BtnName == "UnlockCars_YesBtn")
         {
+            if (AdManager.instance)
+            {
+                AdManager.instance.BuyItem(1, true);
+            }
         }
         if (BtnName == "UnlockCars_NoBtn")
         {
@@ -362,6 +367,7 @@ public class CarSelectionHandler : MonoBehaviour
         PlayerPrefs.SetInt(GameEnums.ShareToUnlock, 1);
         ShareToUnlockBtn.SetActive(false);
         selectBtn.SetActive(true);
+        buyBtn.SetActive(false);
 
     }
 

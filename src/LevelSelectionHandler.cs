@@ -77,6 +77,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 		}
 		if (BtnName == "UnlockAllLevelsBtn") {
 			Debug.LogError ("Unlock all levels Button clicked");
+			UnlockAllLevelsPopup.SetActive (true);
 		}
 		if (BtnName == "MoreGamesBtn") {
 			Debug.LogError ("Moregames in levelselection clciked");

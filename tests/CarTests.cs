@@ -55,7 +55,7 @@ public class CarTests : GameTest
         Assert.Equal("1010000000", Bought);
         Do("wait 0.2");
         Assert.Equal("1110000000", Bought);
-        Assert.False(Shown("ShareToUnlockCarBtn"));
+        Assert.False(Shown("ShareToUnlockCarBtn") || Shown("BuyBtn"));
         Assert.True(Shown("SelectBtn"));
         Do("tap NextBtn", "tap NextBtn", "tap BuyBtn");
         Assert.Equal("1111000000", Bought);
@@ -117,7 +117,10 @@ public class CarTests : GameTest
         Do("tap BackBtn");
         Assert.True(Shown("CarSelectionPage"));
         Assert.False(Shown("StorePage"));
-        CarSelectionHandler._instance.UnlockAllCarsPopup.SetActive(true);
+        Do("tap UnlockAllCarsBtn", "tap UnlockCars_YesBtn");
+        Assert.Contains("BuyItem 1 answered unpaid", log.ToString());
+        Assert.True(Shown("UnlockAllCarsPopup"));
+        Assert.Equal("1000000000", Bought);
         Do("tap UnlockCars_NoBtn");
         Assert.False(Shown("UnlockAllCarsPopup"));
         Do("tap BackBtn", "wait 0.02");

@@ -55,7 +55,8 @@ public class LevelAndStoreTests : GameTest
         Do("tap BackBtn");
         Assert.True(Shown("LevelSelectionPage"));
         Assert.False(Shown("StorePage"));
-        LevelSelectionHandler.mee.UnlockAllLevelsPopup.SetActive(true);
+        Do("tap UnlockAllLevelsBtn");
+        Assert.True(Shown("UnlockAllLevelsPopup"));
         Do("tap UnlockLevels_NoBtn");
         Assert.False(Shown("UnlockAllLevelsPopup"));
         Do("tap BackBtn");
