@@ -89,6 +89,7 @@ public class GameHost
     {
         var text = new StringBuilder(SceneManager.GetActiveScene().name + "\n");
         Print(ui, "", text);
+        if (RenderSettings.skybox) text.Append("Skybox: " + RenderSettings.skybox.name + "\n");
         return text.ToString();
     }
 

@@ -53,7 +53,6 @@ public class PlayareaTests : GameTest
     [InlineData(1, 0, "Summer")]
     public void TheThemeTakesItsMaterialsByThemeCountButLevels4And6AreFixed(int level, int themeCount, string set)
     {
-        RenderSettings.skybox = null;
         PlayerPrefs.SetInt(GameEnums.LevelsUnlocked, 10);
         ToCars();
         Do("tap SelectBtn");

@@ -60,6 +60,7 @@ namespace UnityEngine
             foreach (var go in Objects.ToArray())
                 if (go.transform.parent == null && !Kept.Contains(go)) go.Kill();
             Scene = name;
+            RenderSettings.skybox = null;
             build();
             StartAll();
         }
