@@ -319,8 +319,8 @@ public class GameManager : MonoBehaviour
         }
 
         // Unlocks the next level only when the played level is the highest unlocked; replaying an
-        // earlier level leaves the count alone.
-        if (LevelSelectionHandler.LevelToLoad >= PlayerPrefs.GetInt(GameEnums.LevelsUnlocked))
+        // earlier level leaves the count alone, and the count stops at the last level, 10.
+        if (LevelSelectionHandler.LevelToLoad >= PlayerPrefs.GetInt(GameEnums.LevelsUnlocked) && PlayerPrefs.GetInt(GameEnums.LevelsUnlocked) < 10)
         {
             PlayerPrefs.SetInt(GameEnums.LevelsUnlocked, PlayerPrefs.GetInt(GameEnums.LevelsUnlocked) + 1);
         }
@@ -548,12 +548,12 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Called every frame while StartTimer is set, and forces timeScale back to 1 each time.
     /// LevelTime is both the countdown and the value AssignLevelRewards reads, so it stays reduced
-    /// across a continue.
+    /// across a continue. It stops at 0, so a run-out timer shows 00:00.
     /// </summary>
     void StartLevelTime()
     {
         StartTime();
-        LevelTime[LevelSelectionHandler.LevelToLoad - 1] -= Time.deltaTime;
+        LevelTime[LevelSelectionHandler.LevelToLoad - 1] = Mathf.Max(LevelTime[LevelSelectionHandler.LevelToLoad - 1] - Time.deltaTime, 0);
 
         float minutes = Mathf.Floor(LevelTime[LevelSelectionHandler.LevelToLoad - 1] / 60);
         float seconds = LevelTime[LevelSelectionHandler.LevelToLoad - 1] % 60;

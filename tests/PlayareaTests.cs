@@ -101,6 +101,7 @@ public class PlayareaTests : GameTest
         Do("wait 6");
         Assert.False(Shown("WatchVideoPopup"));
         Assert.True(Shown("LevelFailPopup"));
+        Assert.Equal("00:00", TextOf("TimerText"));
     }
 
     [Fact]
@@ -194,6 +195,12 @@ public class PlayareaTests : GameTest
         Assert.Equal(2, Levels);
         Do("wait 34");
         Assert.False(Shown("WatchVideoPopup"));
+
+        PlayerPrefs.SetInt(GameEnums.LevelsUnlocked, 10);
+        Do("tap NextBtn", "wait 0.04");
+        ToLevel(10);
+        Do("finish");
+        Assert.Equal(10, Levels);
     }
 
     [Fact]
