@@ -261,6 +261,7 @@ public class CarSelectionHandler : MonoBehaviour
 
             // The unlock runs only when the video callback reports success; a failed or skipped
             // video changes nothing.
+            if (AdManager.instance)
             AdManager.instance.ShowRewardVideoWithCallback((bool result) => {
 
                 if (result)

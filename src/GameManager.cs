@@ -555,9 +555,9 @@ public class GameManager : MonoBehaviour
         StartTime();
         LevelTime[LevelSelectionHandler.LevelToLoad - 1] = Mathf.Max(LevelTime[LevelSelectionHandler.LevelToLoad - 1] - Time.deltaTime, 0);
 
-        float minutes = Mathf.Floor(LevelTime[LevelSelectionHandler.LevelToLoad - 1] / 60);
-        float seconds = LevelTime[LevelSelectionHandler.LevelToLoad - 1] % 60;
-        // Example: 95.4 s shows as 01:35.
+        float minutes = Mathf.Floor(Mathf.Round(LevelTime[LevelSelectionHandler.LevelToLoad - 1]) / 60);
+        float seconds = Mathf.Round(LevelTime[LevelSelectionHandler.LevelToLoad - 1]) % 60;
+        // Example: 95.4 s shows as 01:35, and 59.7 s as 01:00.
         string niceTime = minutes.ToString("00") + ":" + seconds.ToString("00");
         TimerText.GetComponent<Text>().text = niceTime.ToString();
 

@@ -388,6 +388,7 @@ namespace UnityEngine
     {
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
+        public static float Round(float f) { return (float)Math.Round(f); }
     }
 
     public static class Random
